@@ -161,6 +161,7 @@ public class GameManager : MonoBehaviour
 		LevelTarget = target1 + target2 + target3 + target4;
 		Debug.Log (LevelTarget);
 		ShowTarget ();
+		Timer ();
 		if (gameConfigs.mee) {
 			gameConfigs.mee.runActions (gameConfigs.INGAME_page);
 		}

@@ -125,6 +125,11 @@ public class LevelComplete : MonoBehaviour
 		Debug.Log (PlayerPrefs.GetInt ("LevelUnlock"));
 	}	
 		
+	void acchivement ()
+	{
+		PlayGameServices.unlockAchievement (GSConfig.ACH_LEVEL [CurrentLevel - 1]);
+	}
+
 	void LevelComAd ()
 	{
 		print (" add in Level complete");

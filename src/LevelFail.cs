@@ -15,7 +15,7 @@ public class LevelFail : MonoBehaviour
 
 	void Start ()
 	{
-		PlayerPrefs.SetInt ("total score", PlayerPrefs.GetInt ("totalscore") + PlayerPrefs.GetInt ("levelscore"));
+		PlayerPrefs.SetInt ("totalscore", PlayerPrefs.GetInt ("totalscore") + PlayerPrefs.GetInt ("LevelScore"));
 		Time.timeScale = 1;
 		CurrentLevel = PlayerPrefs.GetInt ("Level");
 		NextLevel = CurrentLevel + 1;

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Controller : MonoBehaviour
+{
+	public static bool pausebool;
+}

@@ -56,6 +56,7 @@ public static class Host
 				Player.Click (point);
 			break;
 		case "wait":
+			// the last of the frames is the one every command ends with
 			for (int i = 1; i < float.Parse (arg) * 30; i++)
 				Player.Frame (1f / 30);
 			break;

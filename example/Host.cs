@@ -6,7 +6,7 @@ using UnityEngine;
 
 public static class Host
 {
-	static readonly Type[] filled = { typeof(GUITexture), typeof(GUIText), typeof(GameObject), typeof(ParticleSystem) };
+	static readonly Type[] filled = { typeof (GUITexture), typeof (GUIText), typeof (GameObject), typeof (ParticleSystem) };
 
 	static Host ()
 	{
@@ -64,7 +64,7 @@ public static class Host
 			Named (arg).SendMessage ("OnCollisionEnter", new Collision { gameObject = GameObject.Find ("Player") });
 			break;
 		case "target":
-			var field = typeof(GameManager).GetField ("target" + int.Parse (arg) + "Destroyed");
+			var field = typeof (GameManager).GetField ("target" + int.Parse (arg) + "Destroyed");
 			field.SetValue (null, (int)field.GetValue (null) + 1);
 			GameObject.Find ("GameManager").SendMessage ("CheckLevelComplete");
 			break;
@@ -150,7 +150,7 @@ public static class Host
 	// with a new object named after the field (array elements after the field and index).
 	static T Fill<T> (T script, int count = 0) where T : MonoBehaviour
 	{
-		foreach (var field in typeof(T).GetFields ()) {
+		foreach (var field in typeof (T).GetFields ()) {
 			var type = field.FieldType.IsArray ? field.FieldType.GetElementType () : field.FieldType;
 			if (!filled.Contains (type))
 				continue;
@@ -169,7 +169,7 @@ public static class Host
 	static object Make (string name, Type type)
 	{
 		var made = new GameObject (name);
-		return type == typeof(GameObject) ? made : (object)made.AddComponent (type);
+		return type == typeof (GameObject) ? made : (object)made.AddComponent (type);
 	}
 
 	static T OffScreen<T> (T script)

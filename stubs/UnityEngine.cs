@@ -115,7 +115,7 @@ namespace UnityEngine
 
 		public T AddComponent<T> () where T : Component
 		{
-			return (T)AddComponent (typeof(T));
+			return (T)AddComponent (typeof (T));
 		}
 
 		public void SendMessage (string methodName, object value = null)

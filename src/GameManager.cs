@@ -140,7 +140,7 @@ public class GameManager : MonoBehaviour
 			target4 = 10;
 		}
 		Time.timeScale = 1;
-		WishBoard.gameObject.SetActive (false);
+		WishBoard.SetActive (false);
 		TargetsFinished = 0;
 		LevelCompleted = false;
 		
@@ -259,9 +259,7 @@ public class GameManager : MonoBehaviour
 	
 	void AssignCurrentLevel ()
 	{
-		string levelname = Application.loadedLevelName;
-		string levlname = levelname.Substring (5);
-		CurrentLevel = int.Parse (levlname);
+		CurrentLevel = int.Parse (Application.loadedLevelName.Substring (5));
 		Debug.Log ("Curr Level Is _" + CurrentLevel);
 	}
 	
@@ -269,7 +267,7 @@ public class GameManager : MonoBehaviour
 	void FinishLevel ()
 	{
 		
-		AudioSource.PlayClipAtPoint ((AudioClip)Resources.Load ("Congrats") as AudioClip, GameObject.FindWithTag ("MainCamera").transform.position);
+		AudioSource.PlayClipAtPoint ((AudioClip)Resources.Load ("Congrats"), GameObject.FindWithTag ("MainCamera").transform.position);
 		
 		
 		

@@ -109,7 +109,7 @@ public class LevelComplete : MonoBehaviour
 		
 		Invoke ("acchivement", 1f);
 		//send score to server
-		PlayGameServices.submitScore (GSConfig.LB_1, (long)PlayerPrefs.GetInt ("totalscore"));
+		PlayGameServices.submitScore (GSConfig.LB_1, PlayerPrefs.GetInt ("totalscore"));
 		LevelUnlock ();
 		
 	}
@@ -146,7 +146,7 @@ public class LevelComplete : MonoBehaviour
 		if (Input.GetMouseButtonDown (0) && !WebViewTest.ismoreGamesShowing) {
 			
 			if (NextButton.GetScreenRect ().Contains (Input.mousePosition)) {
-				AudioSource.PlayClipAtPoint ((AudioClip)Resources.Load ("Button") as AudioClip, GameObject.FindWithTag ("MainCamera").transform.position);
+				AudioSource.PlayClipAtPoint ((AudioClip)Resources.Load ("Button"), GameObject.FindWithTag ("MainCamera").transform.position);
 				
 				NextLevel = CurrentLevel + 1;
 				PlayerPrefs.SetInt ("Level", NextLevel);
@@ -154,32 +154,32 @@ public class LevelComplete : MonoBehaviour
 				Application.LoadLevel ("CrocSelection");
 			}
 			if (Replay.GetScreenRect ().Contains (Input.mousePosition)) {
-				AudioSource.PlayClipAtPoint ((AudioClip)Resources.Load ("Button") as AudioClip, GameObject.FindWithTag ("MainCamera").transform.position);
+				AudioSource.PlayClipAtPoint ((AudioClip)Resources.Load ("Button"), GameObject.FindWithTag ("MainCamera").transform.position);
 				
 				Application.LoadLevel ("CrocSelection");
 			}
 			
 			if (Home.GetScreenRect ().Contains (Input.mousePosition)) {
-				AudioSource.PlayClipAtPoint ((AudioClip)Resources.Load ("Button") as AudioClip, GameObject.FindWithTag ("MainCamera").transform.position);
+				AudioSource.PlayClipAtPoint ((AudioClip)Resources.Load ("Button"), GameObject.FindWithTag ("MainCamera").transform.position);
 				
 				Time.timeScale = 1;
 				Application.LoadLevel ("Menu");
 			}
 
 			if (MGames.GetScreenRect ().Contains (Input.mousePosition)) {
-				AudioSource.PlayClipAtPoint ((AudioClip)Resources.Load ("Button") as AudioClip, GameObject.FindWithTag ("MainCamera").transform.position);
+				AudioSource.PlayClipAtPoint ((AudioClip)Resources.Load ("Button"), GameObject.FindWithTag ("MainCamera").transform.position);
 				
 				print ("MoreGames");
 				gameConfigs.moreGames ();		
 			}
 			if (Share.GetScreenRect ().Contains (Input.mousePosition)) {
-				AudioSource.PlayClipAtPoint ((AudioClip)Resources.Load ("Button") as AudioClip, GameObject.FindWithTag ("MainCamera").transform.position);
+				AudioSource.PlayClipAtPoint ((AudioClip)Resources.Load ("Button"), GameObject.FindWithTag ("MainCamera").transform.position);
 				
 				print ("Share");
 				GameConfigs2015.shareNew ();					
 			}
 			if (Achieve.GetScreenRect ().Contains (Input.mousePosition)) {
-				AudioSource.PlayClipAtPoint ((AudioClip)Resources.Load ("Button") as AudioClip, GameObject.FindWithTag ("MainCamera").transform.position);
+				AudioSource.PlayClipAtPoint ((AudioClip)Resources.Load ("Button"), GameObject.FindWithTag ("MainCamera").transform.position);
 				
 				print ("Achieve");
 				if (!PlayGameServices.isSignedIn ()) {
@@ -190,7 +190,7 @@ public class LevelComplete : MonoBehaviour
 			}
 		
 			if (LBoard.GetScreenRect ().Contains (Input.mousePosition)) {
-				AudioSource.PlayClipAtPoint ((AudioClip)Resources.Load ("Button") as AudioClip, GameObject.FindWithTag ("MainCamera").transform.position);
+				AudioSource.PlayClipAtPoint ((AudioClip)Resources.Load ("Button"), GameObject.FindWithTag ("MainCamera").transform.position);
 				
 				print ("LB");
 				Debug.Log ("At Leadboard");

@@ -65,9 +65,9 @@ public class LevelSelection : MonoBehaviour
 	{
 		if (Input.GetMouseButtonDown (0) && !WebViewTest.ismoreGamesShowing) {
 			for (int i=1; i<=15; i++) {
-				if ((levels [i].GetScreenRect ().Contains (Input.mousePosition)) && levels [i].guiTexture.gameObject.activeInHierarchy) {
+				if ((levels [i].GetScreenRect ().Contains (Input.mousePosition)) && levels [i].gameObject.activeInHierarchy) {
 				
-					AudioSource.PlayClipAtPoint ((AudioClip)Resources.Load ("Button") as AudioClip, GameObject.FindWithTag ("MainCamera").transform.position);
+					AudioSource.PlayClipAtPoint ((AudioClip)Resources.Load ("Button"), GameObject.FindWithTag ("MainCamera").transform.position);
 					PlayerPrefs.SetInt ("Level", i);
 					
 					LoadLevel ();

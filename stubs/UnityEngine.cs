@@ -89,8 +89,6 @@ namespace UnityEngine
 			Player.objects.Add (this);
 		}
 
-		public GameObject gameObject { get { return this; } }
-
 		public bool activeInHierarchy { get; private set; }
 
 		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem> (); } }
@@ -140,8 +138,6 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 
 		public Transform transform { get { return gameObject.transform; } }
-
-		public GUITexture guiTexture { get { return GetComponent<GUITexture> (); } }
 
 		public T GetComponent<T> () where T : Component
 		{

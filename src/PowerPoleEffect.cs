@@ -23,9 +23,9 @@ public class PowerPoleEffect : MonoBehaviour
 
 	}
 
-	void OnCollisionEnter (Collision ColObj)
+	void OnCollisionEnter (Collision collision)
 	{
-		if (ColObj.gameObject.tag == "Player") {
+		if (collision.gameObject.tag == "Player") {
 
 
 			Invoke ("DestroyMe", 0.0f);

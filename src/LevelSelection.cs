@@ -24,7 +24,7 @@ public class LevelSelection : MonoBehaviour
 			PlayerPrefs.SetInt ("LevelUnlock", 1);
 		}
 
-		GuiTextureSizer (LevelBg, 1280, 800);
+		GuiTextureSizer (LevelBg, buildTexPageWidth, buildTexPageHeight);
 		GuiTextureSizer (backGui, 64, 64);
 		for (int i=1; i<=15; i++) {
 			GuiTextureSizer (levels [i], 196, 171);	

@@ -9,7 +9,7 @@ public class Loading : MonoBehaviour
 
 	void Start ()
 	{
-		GuiTextureSizer (BG, 1280, 800);
+		GuiTextureSizer (BG, buildTexPageWidth, buildTexPageHeight);
 		LoadLevel ();
 	}
 
